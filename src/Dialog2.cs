@@ -62,8 +62,8 @@ namespace mosaiceditor
             ptsForOutput = -1L;
             ptsForOutput_prev = -1L;
             Thread th = null;
-            // Only GENERATE_THUMBNAILS creates a worker thread and sets the timer interval. That
-            // state also hides Cancel, so this stage cannot be stopped by the user.
+            // GENERATE_THUMBNAILS hides Cancel, so that stage cannot be stopped by the user;
+            // GENERATE_FINALOUTPUTVIDEO shows it.
             switch (State) {
                 case Dialog2State.GENERATE_THUMBNAILS:
                     buttonCancel.Visible = false;
@@ -71,6 +71,9 @@ namespace mosaiceditor
                     th = new Thread (ffmpegForGenerateThumbnails);
                     break;
                 default:
+                    buttonCancel.Visible = true;
+                    timer1.Interval = 100;
+                    th = new Thread (ffmpegForFinalOutput);
                     break;
             }
             timer1.Start ();
@@ -97,6 +100,16 @@ namespace mosaiceditor
                 // scan request is made only after that.
                 while (form1.Ps2.Thumbnails==null) { Thread.Sleep (10); }
                 form1.DllMainScanRequest.Invoke();
+            }
+        }
+
+        /// <summary>
+        /// ffmpegを呼び出し編集結果を出力するスレッドメソッド
+        /// </summary>
+        private void ffmpegForFinalOutput()
+        {
+            if (form1 != null) {
+                form1.DllFFmpegOutput.Invoke(form1.Ps.OriginalVideo, FinalOutputFileName);
             }
         }
 

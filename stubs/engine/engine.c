@@ -1,0 +1,1132 @@
+/* Plain stand-in for the video engine (the maker's FFmpeg-based DLL, not part
+ * of this project): uncompressed 24-bit AVI only.
+ * It reads and writes uncompressed 24-bit AVI files itself, plays them on a
+ * thread of its own, hands frames to the program as whole 24-bit BMP files,
+ * finds block mosaics with a plain detector of its own and removes regions by
+ * averaging. Exports what Form1 binds (see shared/ENGINE.md); all else static.
+ * Build: gcc -shared -fPIC -O2 -o mosaicengine.dll engine.c -lpthread -lm
+ * (the .dll name is what Form1 loads; the file is an ELF shared object). */
+#define _GNU_SOURCE
+#include <fcntl.h>
+#include <math.h>
+#include <pthread.h>
+#include <stdint.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+#include <time.h>
+#include <unistd.h>
+
+typedef struct {
+    int MosaicNum, MinY, MaxY, CycleX, CycleY, MinlinesSize, MaxlinesSize;
+    int *MinlinesPtr, *MaxlinesPtr;
+} STMosaicInfo;
+typedef struct {
+    int64_t Duration;
+    int Width, Height, TimeBaseDen, TimeBaseNum, ImageSize;
+} STVideoInfo;
+typedef void (*Callback1)(int target, int64_t pts, STMosaicInfo *mi, int *minlines, int *maxlines,
+                          unsigned char *image, int imageSize);
+typedef void (*Callback2)(int64_t pts, int *isThereMosaicInfo);
+typedef void (*Callback3)(int64_t startTimeMs, int64_t endTimeMs, int64_t startPts, int64_t endPts,
+                          const char *compFileName, int minX, int minY, int maxX, int maxY);
+typedef void (*Callback4)(int64_t pts, unsigned char *imMask, int imMaskSize, int *gotMask, int *minX,
+                          int *minY, int *maxX, int *maxY, int *mosaicSize);
+enum { TARGET_ALL = 1, TARGET_SCAN = 2, TARGET_FINALOUTPUT = 3 };
+
+/* ---------- AVI reading ---------- */
+typedef struct {
+    int fd, refs, w, h, topdown, scale, rate, n, cap;
+    double upf; /* microseconds per frame */
+    int64_t *off;
+    uint32_t *len;
+} Avi;
+
+static uint32_t rd32(const uint8_t *p) { return p[0] | p[1] << 8 | p[2] << 16 | (uint32_t)p[3] << 24; }
+static void wr32(uint8_t *p, uint32_t v) { p[0] = v; p[1] = v >> 8; p[2] = v >> 16; p[3] = v >> 24; }
+static int packed(const Avi *a) { return a->w * 3; }
+static int stride4(int w) { return (w * 3 + 3) & ~3; }
+static int bmp_size(int w, int h) { return 54 + stride4(w) * h; }
+
+typedef struct { int nstrl, vstream, usec, got_strf, bits, comp; } Parse;
+
+static void walk(Avi *a, Parse *p, int64_t pos, int64_t end, int movi)
+{
+    uint8_t hd[12], b[56];
+    while (pos + 8 <= end) {
+        if (pread(a->fd, hd, 12, pos) < 8)
+            return;
+        int64_t sz = rd32(hd + 4), body = pos + 8;
+        if (body + sz > end || (sz == 0 && !memcmp(hd, "RIFF", 4)))
+            sz = end - body;
+        int64_t next = body + sz + (sz & 1);
+        if ((!memcmp(hd, "RIFF", 4) || !memcmp(hd, "LIST", 4)) && sz >= 4) {
+            walk(a, p, body + 4, body + sz, movi || !memcmp(hd + 8, "movi", 4));
+            if (!memcmp(hd + 8, "strl", 4))
+                p->nstrl++;
+        } else if (!memcmp(hd, "avih", 4) && sz >= 40 && pread(a->fd, b, 40, body) == 40) {
+            p->usec = rd32(b);
+            a->w = rd32(b + 32);
+            a->h = rd32(b + 36);
+        } else if (!memcmp(hd, "strh", 4) && sz >= 28 && pread(a->fd, b, 28, body) == 28) {
+            if (p->vstream < 0 && !memcmp(b, "vids", 4)) {
+                p->vstream = p->nstrl;
+                a->scale = rd32(b + 20);
+                a->rate = rd32(b + 24);
+            }
+        } else if (!memcmp(hd, "strf", 4) && p->nstrl == p->vstream && !p->got_strf && sz >= 20 &&
+                   pread(a->fd, b, 20, body) == 20) {
+            p->got_strf = 1;
+            a->w = (int32_t)rd32(b + 4);
+            int32_t h = (int32_t)rd32(b + 8);
+            a->topdown = h < 0;
+            a->h = h < 0 ? -h : h;
+            p->bits = b[14] | b[15] << 8;
+            p->comp = rd32(b + 16);
+        } else if (movi && p->vstream >= 0 && hd[0] == '0' + p->vstream / 10 % 10 &&
+                   hd[1] == '0' + p->vstream % 10 &&
+                   (!memcmp(hd + 2, "db", 2) || !memcmp(hd + 2, "dc", 2))) {
+            if (a->n == a->cap) {
+                a->cap = a->cap ? a->cap * 2 : 256;
+                a->off = realloc(a->off, a->cap * sizeof *a->off);
+                a->len = realloc(a->len, a->cap * sizeof *a->len);
+                if (!a->off || !a->len)
+                    return;
+            }
+            a->off[a->n] = body;
+            a->len[a->n] = (uint32_t)sz;
+            if (a->n > 0 && sz < (int64_t)packed(a) * a->h) { /* empty chunk: repeat previous frame */
+                a->off[a->n] = a->off[a->n - 1];
+                a->len[a->n] = a->len[a->n - 1];
+            }
+            a->n++;
+        }
+        pos = next;
+    }
+}
+
+static void avi_free(Avi *a)
+{
+    if (!a)
+        return;
+    if (a->fd >= 0)
+        close(a->fd);
+    free(a->off);
+    free(a->len);
+    free(a);
+}
+
+static char *fixpath(const char *s)
+{
+    char *p = strdup(s ? s : "");
+    for (char *q = p; q && *q; q++)
+        if (*q == '\\')
+            *q = '/';
+    return p;
+}
+
+static Avi *avi_open(const char *name)
+{
+    char *path = fixpath(name);
+    Avi *a = calloc(1, sizeof *a);
+    if (!path || !a) {
+        free(path);
+        free(a);
+        return NULL;
+    }
+    a->fd = open(path, O_RDONLY);
+    free(path);
+    Parse p = {0, -1, 0, 0, 0, 0};
+    if (a->fd >= 0)
+        walk(a, &p, 0, lseek(a->fd, 0, SEEK_END), 0);
+    if (a->fd < 0 || !p.got_strf || p.bits != 24 || (p.comp != 0 && memcmp(&p.comp, "DIB ", 4)) ||
+        a->w <= 0 || a->h <= 0 || a->w > 16384 || a->h > 16384 || a->n <= 0 || !a->off || !a->len) {
+        avi_free(a);
+        return NULL;
+    }
+    if (a->scale <= 0 || a->rate <= 0) {
+        a->scale = p.usec > 0 ? p.usec : 40000;
+        a->rate = 1000000;
+    }
+    a->upf = 1e6 * a->scale / a->rate;
+    a->refs = 1;
+    return a;
+}
+
+static int64_t idx_pts(const Avi *a, int i) { return llround(i * a->upf); }
+static int64_t avi_duration(const Avi *a) { return llround(a->n * a->upf); }
+static int pts_idx(const Avi *a, int64_t pts)
+{
+    double d = pts / a->upf;
+    if (d != d || d < 0)
+        return 0;
+    return d >= a->n - 1 ? a->n - 1 : (int)llround(d);
+}
+
+/* frame i as top-down packed BGR (w*h*3 bytes) */
+static void avi_read(const Avi *a, int i, uint8_t *out)
+{
+    int pk = packed(a), h = a->h;
+    i = i < 0 ? 0 : i >= a->n ? a->n - 1 : i;
+    int st = a->len[i] >= (uint32_t)stride4(a->w) * h ? stride4(a->w) : pk;
+    uint8_t *buf = calloc((size_t)st, h);
+    if (!buf) {
+        memset(out, 0, (size_t)pk * h);
+        return;
+    }
+    size_t want = (size_t)st * h < a->len[i] ? (size_t)st * h : a->len[i];
+    if (pread(a->fd, buf, want, a->off[i]) < 0)
+        memset(buf, 0, want);
+    for (int y = 0; y < h; y++)
+        memcpy(out + (size_t)y * pk, buf + (size_t)(a->topdown ? y : h - 1 - y) * st, pk);
+    free(buf);
+}
+
+/* whole 24-bit BMP file of a top-down packed BGR frame, at most cap bytes */
+static void to_bmp(uint8_t *dst, int cap, const uint8_t *img, int w, int h)
+{
+    int size = bmp_size(w, h), st = stride4(w);
+    if (!dst || cap <= 0)
+        return;
+    uint8_t *b = cap >= size ? dst : calloc(size, 1);
+    if (!b)
+        return;
+    memset(b, 0, 54);
+    b[0] = 'B';
+    b[1] = 'M';
+    wr32(b + 2, size);
+    wr32(b + 10, 54);
+    wr32(b + 14, 40);
+    wr32(b + 18, w);
+    wr32(b + 22, h);
+    b[26] = 1;
+    b[28] = 24;
+    wr32(b + 34, size - 54);
+    wr32(b + 38, 2835);
+    wr32(b + 42, 2835);
+    for (int y = 0; y < h; y++) {
+        uint8_t *row = b + 54 + (size_t)(h - 1 - y) * st;
+        memcpy(row, img + (size_t)y * w * 3, w * 3);
+        memset(row + w * 3, 0, st - w * 3);
+    }
+    if (b != dst) {
+        memcpy(dst, b, cap);
+        free(b);
+    }
+}
+
+/* ---------- AVI writing (uncompressed 24-bit, bottom-up, '00db', idx1) ---------- */
+typedef struct {
+    FILE *f;
+    int w, h, n, cap;
+    uint32_t *off;
+    uint8_t *row;
+} AviW;
+
+static AviW *aviw_open(const char *name, const Avi *src)
+{
+    char *path = fixpath(name);
+    AviW *o = calloc(1, sizeof *o);
+    uint8_t hd[224] = {0};
+    if (!path || !o || !(o->f = fopen(path, "wb"))) {
+        free(path);
+        free(o);
+        return NULL;
+    }
+    free(path);
+    o->w = src->w;
+    o->h = src->h;
+    o->row = calloc(stride4(o->w), 1);
+    int fsz = stride4(o->w) * o->h;
+    memcpy(hd, "RIFF\0\0\0\0AVI LIST", 16);
+    wr32(hd + 16, 184);
+    memcpy(hd + 20, "hdrlavih", 8);
+    wr32(hd + 28, 56);
+    wr32(hd + 32, (uint32_t)llround(src->upf));
+    wr32(hd + 36, (uint32_t)(fsz * (1e6 / src->upf)));
+    wr32(hd + 44, 0x10); /* AVIF_HASINDEX */
+    wr32(hd + 56, 1);
+    wr32(hd + 60, fsz + 8);
+    wr32(hd + 64, o->w);
+    wr32(hd + 68, o->h);
+    memcpy(hd + 88, "LIST", 4);
+    wr32(hd + 92, 116);
+    memcpy(hd + 96, "strlstrh", 8);
+    wr32(hd + 104, 56);
+    memcpy(hd + 108, "vids", 4);
+    wr32(hd + 128, src->scale);
+    wr32(hd + 132, src->rate);
+    wr32(hd + 144, fsz);
+    wr32(hd + 148, 0xffffffff);
+    wr32(hd + 152, fsz);
+    hd[160] = o->w;
+    hd[161] = o->w >> 8;
+    hd[162] = o->h;
+    hd[163] = o->h >> 8;
+    memcpy(hd + 164, "strf", 4);
+    wr32(hd + 168, 40);
+    wr32(hd + 172, 40);
+    wr32(hd + 176, o->w);
+    wr32(hd + 180, o->h);
+    hd[184] = 1;
+    hd[186] = 24;
+    wr32(hd + 192, fsz);
+    memcpy(hd + 212, "LIST\0\0\0\0movi", 12);
+    fwrite(hd, 1, sizeof hd, o->f);
+    return o;
+}
+
+static void aviw_frame(AviW *o, const uint8_t *img)
+{
+    int st = stride4(o->w), pk = o->w * 3;
+    uint8_t ck[8];
+    if (o->n == o->cap) {
+        uint32_t *p = realloc(o->off, (o->cap ? o->cap * 2 : 256) * sizeof *p);
+        if (!p)
+            return;
+        o->off = p;
+        o->cap = o->cap ? o->cap * 2 : 256;
+    }
+    o->off[o->n++] = (uint32_t)(ftello(o->f) - 220);
+    memcpy(ck, "00db", 4);
+    wr32(ck + 4, st * o->h);
+    fwrite(ck, 1, 8, o->f);
+    for (int y = o->h - 1; y >= 0; y--) {
+        memcpy(o->row, img + (size_t)y * pk, pk);
+        fwrite(o->row, 1, st, o->f);
+    }
+}
+
+static void aviw_close(AviW *o)
+{
+    uint8_t b[16];
+    uint32_t fsz = stride4(o->w) * o->h;
+    uint32_t movi_end = (uint32_t)ftello(o->f);
+    memcpy(b, "idx1", 4);
+    wr32(b + 4, o->n * 16);
+    fwrite(b, 1, 8, o->f);
+    for (int i = 0; i < o->n; i++) {
+        memcpy(b, "00db", 4);
+        wr32(b + 4, 0x10); /* AVIIF_KEYFRAME */
+        wr32(b + 8, o->off[i]);
+        wr32(b + 12, fsz);
+        fwrite(b, 1, 16, o->f);
+    }
+    uint32_t end = (uint32_t)ftello(o->f);
+    struct { long pos; uint32_t v; } patch[] = {{4, end - 8}, {48, o->n}, {140, o->n}, {216, movi_end - 220}};
+    for (int i = 0; i < 4; i++) {
+        wr32(b, patch[i].v);
+        fseeko(o->f, patch[i].pos, SEEK_SET);
+        fwrite(b, 1, 4, o->f);
+    }
+    fclose(o->f);
+    free(o->off);
+    free(o->row);
+    free(o);
+}
+
+/* ---------- engine state ---------- */
+typedef struct { int64_t id, s, e; Avi *a; } Frag;
+
+static pthread_mutex_t mu = PTHREAD_MUTEX_INITIALIZER;
+static pthread_cond_t cv;
+static pthread_once_t cv_once = PTHREAD_ONCE_INIT;
+static pthread_t thr;
+static int thr_started, quit, playing, restart, cur, loop_a, loop_b, last_shown = -1;
+static unsigned gen, last_gen, close_gen, out_gen; /* gen: what GetDispData2 shows may have changed */
+static Avi *vid;
+static Frag *frags;
+static int nfrags;
+static Callback1 cb1;
+static Callback2 cb2;
+static Callback3 cb3;
+static Callback4 cb4;
+
+static void avi_put(Avi *a) /* drop a reference; called without mu held */
+{
+    if (!a)
+        return;
+    pthread_mutex_lock(&mu);
+    int r = --a->refs;
+    pthread_mutex_unlock(&mu);
+    if (r == 0)
+        avi_free(a);
+}
+
+static int live(unsigned cg, unsigned og) /* not cancelled since cg/og were taken */
+{
+    pthread_mutex_lock(&mu);
+    int r = (cg == ~0u || cg == close_gen) && og == out_gen;
+    pthread_mutex_unlock(&mu);
+    return r;
+}
+
+static Avi *vid_get(void)
+{
+    pthread_mutex_lock(&mu);
+    Avi *a = vid;
+    if (a)
+        a->refs++;
+    pthread_mutex_unlock(&mu);
+    return a;
+}
+
+/* frame of the open fragment covering pts, if any, into img (w x h) */
+static int frag_frame(int64_t pts, int w, int h, uint8_t *img)
+{
+    Avi *a = NULL;
+    int64_t s = 0;
+    pthread_mutex_lock(&mu);
+    for (int i = 0; i < nfrags && !a; i++)
+        if (frags[i].s <= pts && pts <= frags[i].e && frags[i].a->w == w && frags[i].a->h == h) {
+            a = frags[i].a;
+            s = frags[i].s;
+            a->refs++;
+        }
+    pthread_mutex_unlock(&mu);
+    if (!a)
+        return 0;
+    avi_read(a, pts_idx(a, pts - s), img);
+    avi_put(a);
+    return 1;
+}
+
+/* Inside the mask each pixel becomes the mean of the size x size square of the
+ * original frame around it (clipped at the edges), via a summed-area table. */
+static void remove_region(uint8_t *img, int w, int h, const uint8_t *mask, int size)
+{
+    int x0 = w, y0 = h, x1 = -1, y1 = -1;
+    for (int y = 0; y < h; y++)
+        for (int x = 0; x < w; x++)
+            if (mask[(size_t)y * w + x]) {
+                x0 = x < x0 ? x : x0;
+                x1 = x > x1 ? x : x1;
+                y0 = y < y0 ? y : y0;
+                y1 = y > y1 ? y : y1;
+            }
+    if (x1 < 0 || size <= 1)
+        return;
+    int lo = size / 2, hi = size - 1 - size / 2; /* window [x-lo, x+hi] */
+    int ax = x0 - lo < 0 ? 0 : x0 - lo, ay = y0 - lo < 0 ? 0 : y0 - lo;
+    int bx = x1 + hi >= w ? w - 1 : x1 + hi, by = y1 + hi >= h ? h - 1 : y1 + hi;
+    int sw = bx - ax + 2, sh = by - ay + 2;
+    uint32_t *sat = calloc((size_t)sw * sh * 3, sizeof *sat);
+    if (!sat)
+        return;
+    for (int y = 1; y < sh; y++)
+        for (int x = 1; x < sw; x++)
+            for (int c = 0; c < 3; c++)
+                sat[((size_t)y * sw + x) * 3 + c] = img[((size_t)(ay + y - 1) * w + ax + x - 1) * 3 + c] +
+                    sat[((size_t)(y - 1) * sw + x) * 3 + c] + sat[((size_t)y * sw + x - 1) * 3 + c] -
+                    sat[((size_t)(y - 1) * sw + x - 1) * 3 + c];
+    for (int y = y0; y <= y1; y++)
+        for (int x = x0; x <= x1; x++) {
+            if (!mask[(size_t)y * w + x])
+                continue;
+            int l = (x - lo < ax ? ax : x - lo) - ax, r = (x + hi > bx ? bx : x + hi) - ax + 1;
+            int t = (y - lo < ay ? ay : y - lo) - ay, b = (y + hi > by ? by : y + hi) - ay + 1;
+            uint32_t n = (uint32_t)(r - l) * (b - t);
+            for (int c = 0; c < 3; c++) {
+                uint32_t s = sat[((size_t)b * sw + r) * 3 + c] - sat[((size_t)t * sw + r) * 3 + c] -
+                             sat[((size_t)b * sw + l) * 3 + c] + sat[((size_t)t * sw + l) * 3 + c];
+                img[((size_t)y * w + x) * 3 + c] = (uint8_t)((s + n / 2) / n);
+            }
+        }
+    free(sat);
+}
+
+/* Ask Callback4 for the frame's region and remove it from img. */
+static void remove_by_callback(int64_t pts, uint8_t *img, int w, int h)
+{
+    Callback4 cb = cb4;
+    if (!cb)
+        return;
+    uint8_t *mask = calloc((size_t)w, h);
+    int got = 0, x0 = 0, y0 = 0, x1 = 0, y1 = 0, size = 0;
+    if (!mask)
+        return;
+    cb(pts, mask, w * h, &got, &x0, &y0, &x1, &y1, &size);
+    if (got)
+        remove_region(img, w, h, mask, size > 4096 ? 4096 : size);
+    free(mask);
+}
+
+/* ---------- playback thread ---------- */
+static void ts_add(struct timespec *t, double us)
+{
+    int64_t ns = t->tv_nsec + (int64_t)(us * 1000);
+    t->tv_sec += ns / 1000000000;
+    t->tv_nsec = ns % 1000000000;
+}
+static int ts_before(const struct timespec *a, const struct timespec *b)
+{
+    return a->tv_sec < b->tv_sec || (a->tv_sec == b->tv_sec && a->tv_nsec < b->tv_nsec);
+}
+
+static void *play_main(void *arg)
+{
+    struct timespec next = {0, 0}, now;
+    (void)arg;
+    pthread_mutex_lock(&mu);
+    while (!quit) {
+        if (!playing || !vid) {
+            pthread_cond_wait(&cv, &mu);
+            continue;
+        }
+        if (restart) {
+            clock_gettime(CLOCK_MONOTONIC, &next);
+            ts_add(&next, vid->upf);
+            restart = 0;
+        }
+        pthread_cond_timedwait(&cv, &mu, &next);
+        if (quit || !playing || !vid || restart)
+            continue;
+        clock_gettime(CLOCK_MONOTONIC, &now);
+        if (ts_before(&now, &next))
+            continue;
+        cur = cur >= loop_b || cur < loop_a ? loop_a : cur + 1;
+        ts_add(&next, vid->upf);
+        struct timespec late = next;
+        ts_add(&late, 1e6);
+        if (ts_before(&late, &now)) /* far behind: resynchronise */
+            restart = 1;
+    }
+    pthread_mutex_unlock(&mu);
+    return NULL;
+}
+
+static void init_cv(void)
+{
+    pthread_condattr_t at;
+    pthread_condattr_init(&at);
+    pthread_condattr_setclock(&at, CLOCK_MONOTONIC);
+    pthread_cond_init(&cv, &at);
+    pthread_condattr_destroy(&at);
+}
+
+static void start_thread_locked(void)
+{
+    pthread_once(&cv_once, init_cv);
+    if (!thr_started) {
+        quit = 0;
+        thr_started = pthread_create(&thr, NULL, play_main, NULL) == 0;
+    }
+}
+
+/* ---------- detector ---------- */
+#define TOL 2       /* per channel, "same colour" */
+#define STEP 6      /* mean sum of channel differences across a block edge */
+#define MAXGAP 3    /* uniform blocks bridged between two strong blocks */
+#define NCOL 3
+
+static int same(const uint8_t *a, const uint8_t *b)
+{
+    return abs(a[0] - b[0]) <= TOL && abs(a[1] - b[1]) <= TOL && abs(a[2] - b[2]) <= TOL;
+}
+static int pdiff(const uint8_t *a, const uint8_t *b)
+{
+    return abs(a[0] - b[0]) + abs(a[1] - b[1]) + abs(a[2] - b[2]);
+}
+
+typedef struct { int found, s, y0, y1, area; int *minl, *maxl; } Det;
+
+/* Evaluate the grid (s, ox, oy): uniform blocks, "strong" ones (set off from both
+ * neighbours along a row or a column), bridged and grouped; the largest group's
+ * bounding box is filled with the uniform blocks reachable from it. */
+static void eval_grid(const uint8_t *img, int w, int h, int s, int ox, int oy, Det *d)
+{
+    int nx = (w - ox) / s, ny = (h - oy) / s, nb = nx * ny;
+    if (nx < 2 || ny < 2)
+        return;
+    uint8_t *u = calloc(nb, 1), *st = calloc(nb, 1), *mk = calloc(nb, 1);
+    uint8_t *ve = calloc((size_t)(nx + 1) * ny, 1), *he = calloc((size_t)nx * (ny + 1), 1);
+    int *q = malloc(nb * sizeof *q), *lab = calloc(nb, sizeof *lab);
+    if (!u || !st || !mk || !ve || !he || !q || !lab)
+        goto out;
+#define PX(x, y) (img + ((size_t)(y) * w + (x)) * 3)
+    for (int by = 0; by < ny; by++)
+        for (int bx = 0; bx < nx; bx++) {
+            int x0 = ox + bx * s, y0 = oy + by * s, ok = 1;
+            for (int y = y0; y < y0 + s && ok; y++)
+                for (int x = x0; x < x0 + s && ok; x++)
+                    ok = same(PX(x, y), PX(x0, y0));
+            u[by * nx + bx] = ok;
+        }
+    for (int by = 0; by < ny; by++) /* vertical block edges at x = ox + bx*s */
+        for (int bx = 0; bx <= nx; bx++) {
+            int x = ox + bx * s, sum = 0;
+            if (x <= 0 || x >= w)
+                continue;
+            for (int y = oy + by * s; y < oy + by * s + s; y++)
+                sum += pdiff(PX(x - 1, y), PX(x, y));
+            ve[by * (nx + 1) + bx] = sum > STEP * s;
+        }
+    for (int by = 0; by <= ny; by++) /* horizontal block edges at y = oy + by*s */
+        for (int bx = 0; bx < nx; bx++) {
+            int y = oy + by * s, sum = 0;
+            if (y <= 0 || y >= h)
+                continue;
+            for (int x = ox + bx * s; x < ox + bx * s + s; x++)
+                sum += pdiff(PX(x, y - 1), PX(x, y));
+            he[by * nx + bx] = sum > STEP * s;
+        }
+#undef PX
+    for (int by = 0; by < ny; by++)
+        for (int bx = 0; bx < nx; bx++) {
+            int b = by * nx + bx;
+            st[b] = mk[b] = u[b] && ((ve[by * (nx + 1) + bx] && ve[by * (nx + 1) + bx + 1]) ||
+                                     (he[by * nx + bx] && he[(by + 1) * nx + bx]));
+        }
+    for (int dir = 0; dir < 2; dir++) { /* bridge gaps of uniform blocks along rows, then columns */
+        int nl = dir ? nx : ny, ll = dir ? ny : nx;
+        for (int l = 0; l < nl; l++) {
+            int last = -1;
+            for (int k = 0; k < ll; k++) {
+                int b = dir ? k * nx + l : l * nx + k;
+                if (!u[b]) {
+                    last = -1;
+                } else if (st[b]) {
+                    if (last >= 0 && k - last - 1 <= MAXGAP)
+                        for (int j = last + 1; j < k; j++)
+                            mk[dir ? j * nx + l : l * nx + j] = 1;
+                    last = k;
+                }
+            }
+        }
+    }
+    int best = 0, bestn = 0, bests = 0, bx0 = 0, bx1 = 0, by0 = 0, by1 = 0, qh, qt;
+    for (int b0 = 0, nlab = 0; b0 < nb; b0++) { /* 4-connected groups of marked blocks */
+        if (!mk[b0] || lab[b0])
+            continue;
+        int n, ns = 0, steps = 0, sq = 0, ncol = 0, x0 = nx, x1 = -1, y0 = ny, y1 = -1;
+        const uint8_t *col[3];
+        lab[b0] = ++nlab;
+        q[0] = b0;
+        for (qh = 0, qt = 1; qh < qt; qh++) {
+            int b = q[qh], bx = b % nx, by = b / nx;
+            int nbr[4] = {bx > 0 ? b - 1 : -1, bx < nx - 1 ? b + 1 : -1, by > 0 ? b - nx : -1,
+                          by < ny - 1 ? b + nx : -1};
+            for (int k = 0; k < 4; k++)
+                if (nbr[k] >= 0 && mk[nbr[k]] && !lab[nbr[k]]) {
+                    lab[nbr[k]] = nlab;
+                    q[qt++] = nbr[k];
+                }
+        }
+        for (n = 0; n < qt; n++) { /* judge the group: a mosaic has steps inside and several colours */
+            int b = q[n], bx = b % nx, by = b / nx;
+            const uint8_t *c = img + ((size_t)(oy + by * s) * w + ox + bx * s) * 3;
+            x0 = bx < x0 ? bx : x0;
+            x1 = bx > x1 ? bx : x1;
+            y0 = by < y0 ? by : y0;
+            y1 = by > y1 ? by : y1;
+            steps += (bx < nx - 1 && lab[b + 1] == nlab && ve[by * (nx + 1) + bx + 1]) +
+                     (by < ny - 1 && lab[b + nx] == nlab && he[(by + 1) * nx + bx]);
+            sq += bx < nx - 1 && by < ny - 1 && lab[b + 1] == nlab && lab[b + nx] == nlab &&
+                  lab[b + nx + 1] == nlab;
+            if (!st[b])
+                continue;
+            ns++;
+            int k = 0;
+            while (k < ncol && !same(c, col[k]))
+                k++;
+            if (k == ncol && ncol < 3)
+                col[ncol++] = c;
+        }
+        if (ns >= 4 && ncol >= NCOL && steps * 4 >= n && sq >= 2 && n > bestn) {
+            best = nlab;
+            bestn = n;
+            bests = ns;
+            bx0 = x0, bx1 = x1, by0 = y0, by1 = y1;
+        }
+    }
+    if (!best || bests * s * s <= d->area)
+        goto out;
+    qh = qt = 0;
+    for (int b = 0; b < nb; b++)
+        if (lab[b] == best)
+            q[qt++] = b;
+    while (qh < qt) { /* fill the bounding box with the uniform blocks reachable from the group */
+        int b = q[qh++], bx = b % nx, by = b / nx;
+        int nbr[4] = {bx > bx0 ? b - 1 : -1, bx < bx1 ? b + 1 : -1, by > by0 ? b - nx : -1,
+                      by < by1 ? b + nx : -1};
+        for (int k = 0; k < 4; k++)
+            if (nbr[k] >= 0 && u[nbr[k]] && lab[nbr[k]] != best) {
+                lab[nbr[k]] = best;
+                q[qt++] = nbr[k];
+            }
+    }
+    d->found = 1;
+    d->s = s;
+    d->area = bests * s * s;
+    d->y0 = oy + by0 * s;
+    d->y1 = oy + (by1 + 1) * s - 1;
+    for (int by = by0; by <= by1; by++) {
+        int lo = -1, hi = -1;
+        for (int bx = bx0; bx <= bx1; bx++)
+            if (lab[by * nx + bx] == best) {
+                lo = lo < 0 ? bx : lo;
+                hi = bx;
+            }
+        for (int y = oy + by * s; y < oy + by * s + s; y++) {
+            d->minl[y - d->y0] = ox + lo * s;
+            d->maxl[y - d->y0] = ox + hi * s + s - 1;
+        }
+    }
+out:
+    free(u);
+    free(st);
+    free(mk);
+    free(ve);
+    free(he);
+    free(q);
+    free(lab);
+}
+
+/* Find the block size from runs of equal pixels bounded by colour changes,
+ * the grid offset from where such runs start, and evaluate the best sizes. */
+static void detect(const uint8_t *img, int w, int h, Det *d)
+{
+    int cnt[65] = {0}, maxr = w * h / 4 + 2, nr[2] = {0, 0};
+    int *rs[2] = {malloc(maxr * sizeof(int)), malloc(maxr * sizeof(int))};
+    uint8_t *rl[2] = {malloc(maxr), malloc(maxr)};
+    d->found = 0;
+    d->area = 0;
+    if (!rs[0] || !rs[1] || !rl[0] || !rl[1])
+        goto out;
+    for (int dir = 0; dir < 2; dir++) { /* 0: along rows, 1: along columns */
+        int nl = dir ? w : h, ll = dir ? h : w;
+        size_t step = dir ? (size_t)w * 3 : 3;
+        for (int l = 0; l < nl; l++) {
+            const uint8_t *base = dir ? img + (size_t)l * 3 : img + (size_t)l * w * 3;
+            int r = 0;
+            for (int k = 1; k <= ll; k++)
+                if (k == ll || !same(base + k * step, base + r * step)) {
+                    int L = k - r;
+                    if (r > 0 && k < ll && L >= 4 && L <= 64 && nr[dir] < maxr) {
+                        cnt[L]++;
+                        rs[dir][nr[dir]] = r;
+                        rl[dir][nr[dir]++] = L;
+                    }
+                    r = k;
+                }
+        }
+    }
+    for (int tries = 0; tries < 4; tries++) {
+        int s = 0;
+        for (int c = 4; c <= 32; c++)
+            if (cnt[c] >= 8 && (!s || cnt[c] > cnt[s]))
+                s = c;
+        if (!s)
+            break;
+        cnt[s] = 0;
+        int off[2][2] = {{0, 0}, {0, 0}}; /* the two likeliest offsets across and down */
+        for (int dir = 0; dir < 2; dir++) {
+            int votes[32] = {0};
+            for (int i = 0; i < nr[dir]; i++)
+                if (rl[dir][i] % s == 0)
+                    votes[rs[dir][i] % s]++;
+            for (int o = 1; o < s; o++)
+                if (votes[o] > votes[off[dir][0]])
+                    off[dir][0] = o;
+            off[dir][1] = off[dir][0] ? 0 : 1;
+            for (int o = 0; o < s; o++)
+                if (o != off[dir][0] && votes[o] > votes[off[dir][1]])
+                    off[dir][1] = o;
+        }
+        for (int k = 0; k < 4; k++)
+            eval_grid(img, w, h, s, off[0][k & 1], off[1][k >> 1], d);
+    }
+out:
+    for (int i = 0; i < 2; i++) {
+        free(rs[i]);
+        free(rl[i]);
+    }
+}
+
+/* ---------- exports ---------- */
+void DllInit(void)
+{
+    pthread_mutex_lock(&mu);
+    start_thread_locked();
+    pthread_mutex_unlock(&mu);
+}
+
+void DllFinalize(void)
+{
+    pthread_mutex_lock(&mu);
+    int started = thr_started;
+    quit = 1;
+    playing = 0;
+    thr_started = 0;
+    if (started)
+        pthread_cond_broadcast(&cv);
+    Avi *a = vid;
+    vid = NULL;
+    Frag *f = frags;
+    int n = nfrags;
+    frags = NULL;
+    nfrags = 0;
+    close_gen++;
+    out_gen++;
+    gen++;
+    pthread_mutex_unlock(&mu);
+    if (started)
+        pthread_join(thr, NULL);
+    avi_put(a);
+    for (int i = 0; i < n; i++)
+        avi_put(f[i].a);
+    free(f);
+}
+
+void DllMainSetCallback1(Callback1 c) { cb1 = c; }
+void DllMainSetCallback2(Callback2 c) { cb2 = c; }
+void DllMainSetCallback3(Callback3 c) { cb3 = c; }
+void DllMainSetCallback4(Callback4 c) { cb4 = c; }
+
+void DllMainOpen(const char *filename)
+{
+    Avi *a = avi_open(filename);
+    pthread_mutex_lock(&mu);
+    Avi *old = vid;
+    vid = a;
+    cur = loop_a = loop_b = 0;
+    playing = 0;
+    last_shown = -1;
+    gen++;
+    close_gen++;
+    pthread_mutex_unlock(&mu);
+    avi_put(old);
+}
+
+void DllMainCloseRequest(void)
+{
+    pthread_mutex_lock(&mu);
+    Avi *old = vid;
+    vid = NULL;
+    playing = 0;
+    gen++;
+    close_gen++;
+    pthread_mutex_unlock(&mu);
+    avi_put(old);
+}
+
+void DllMainGetVideoInfo(STVideoInfo *info)
+{
+    if (!info)
+        return;
+    memset(info, 0, sizeof *info);
+    Avi *a = vid_get();
+    if (!a)
+        return;
+    info->Duration = avi_duration(a);
+    info->Width = a->w;
+    info->Height = a->h;
+    info->TimeBaseNum = a->scale;
+    info->TimeBaseDen = a->rate;
+    info->ImageSize = bmp_size(a->w, a->h);
+    avi_put(a);
+}
+
+void DllMainGetDispData2(int64_t *pts, unsigned char *image1, unsigned char *image2, int imageSize, int kyosei)
+{
+    pthread_mutex_lock(&mu);
+    Avi *a = vid;
+    int i = cur, skip = !kyosei && i == last_shown && gen == last_gen;
+    if (a)
+        a->refs++;
+    last_shown = i;
+    last_gen = gen;
+    pthread_mutex_unlock(&mu);
+    if (!a) {
+        if (pts)
+            *pts = 0;
+        return;
+    }
+    int64_t p = idx_pts(a, i);
+    size_t fs = (size_t)a->w * a->h * 3;
+    uint8_t *f = skip ? NULL : malloc(fs), *g = skip ? NULL : malloc(fs);
+    if (pts)
+        *pts = p;
+    if (f && g) {
+        avi_read(a, i, f);
+        to_bmp(image1, imageSize, f, a->w, a->h);
+        if (image2) {
+            if (!frag_frame(p, a->w, a->h, g)) {
+                int there = 1;
+                Callback2 c2 = cb2;
+                memcpy(g, f, fs);
+                if (c2) {
+                    there = 0;
+                    c2(p, &there);
+                }
+                if (there)
+                    remove_by_callback(p, g, a->w, a->h);
+            }
+            to_bmp(image2, imageSize, g, a->w, a->h);
+        }
+    }
+    free(f);
+    free(g);
+    avi_put(a);
+}
+
+void DllMainNextFrameRequest(void)
+{
+    pthread_mutex_lock(&mu);
+    playing = 0;
+    if (vid && cur < vid->n - 1)
+        cur++;
+    pthread_mutex_unlock(&mu);
+}
+
+void DllMainPauseRequest(void)
+{
+    pthread_mutex_lock(&mu);
+    playing = 0;
+    pthread_mutex_unlock(&mu);
+}
+
+void DllMainLoopRequest(int64_t startUtime, int64_t endUtime)
+{
+    pthread_mutex_lock(&mu);
+    if (vid) {
+        start_thread_locked();
+        loop_a = pts_idx(vid, startUtime);
+        loop_b = pts_idx(vid, endUtime);
+        if (loop_b < loop_a)
+            loop_b = loop_a;
+        cur = loop_a;
+        playing = restart = 1;
+        pthread_cond_broadcast(&cv);
+    }
+    pthread_mutex_unlock(&mu);
+}
+
+void DllMainOneFrameRequest(int64_t startUtime)
+{
+    pthread_mutex_lock(&mu);
+    playing = 0;
+    if (vid)
+        cur = pts_idx(vid, startUtime);
+    pthread_mutex_unlock(&mu);
+}
+
+void DllMainScanRequest(void)
+{
+    STMosaicInfo mi;
+    memset(&mi, 0, sizeof mi);
+    pthread_mutex_lock(&mu);
+    unsigned cg = close_gen, og = out_gen;
+    pthread_mutex_unlock(&mu);
+    Avi *a = vid_get();
+    if (a) {
+        int isz = bmp_size(a->w, a->h);
+        uint8_t *f = malloc((size_t)a->w * a->h * 3), *bmp = malloc(isz);
+        for (int64_t t = 0; f && bmp && t < avi_duration(a) && live(cg, og); t += 4000000) {
+            int i = pts_idx(a, t);
+            avi_read(a, i, f);
+            to_bmp(bmp, isz, f, a->w, a->h);
+            if (cb1)
+                cb1(TARGET_SCAN, idx_pts(a, i), &mi, NULL, NULL, bmp, isz);
+        }
+        free(f);
+        free(bmp);
+        avi_put(a);
+    }
+    memset(&mi, 0, sizeof mi);
+    if (cb1)
+        cb1(TARGET_SCAN, -1, &mi, NULL, NULL, NULL, 0);
+}
+
+void DllMainDetectRequest(int64_t startUtime, int64_t endUtime)
+{
+    STMosaicInfo mi;
+    pthread_mutex_lock(&mu);
+    unsigned cg = close_gen, og = out_gen;
+    pthread_mutex_unlock(&mu);
+    Avi *a = vid_get();
+    if (a) {
+        int i0 = pts_idx(a, startUtime), i1 = pts_idx(a, endUtime);
+        uint8_t *f = malloc((size_t)a->w * a->h * 3);
+        Det d = {0, 0, 0, 0, 0, malloc(a->h * sizeof(int)), malloc(a->h * sizeof(int))};
+        for (int i = i0; f && d.minl && d.maxl && i <= i1 && live(cg, og); i++) {
+            avi_read(a, i, f);
+            detect(f, a->w, a->h, &d);
+            memset(&mi, 0, sizeof mi);
+            mi.MosaicNum = i;
+            mi.MinY = mi.MaxY = -1;
+            if (d.found) {
+                mi.MinY = d.y0;
+                mi.MaxY = d.y1;
+                mi.CycleX = mi.CycleY = d.s;
+                mi.MinlinesSize = mi.MaxlinesSize = d.y1 - d.y0 + 1;
+                mi.MinlinesPtr = d.minl;
+                mi.MaxlinesPtr = d.maxl;
+            }
+            if (cb1)
+                cb1(TARGET_ALL, idx_pts(a, i), &mi, mi.MinlinesPtr, mi.MaxlinesPtr, NULL, 0);
+        }
+        free(f);
+        free(d.minl);
+        free(d.maxl);
+        avi_put(a);
+    }
+    memset(&mi, 0, sizeof mi);
+    mi.MinY = mi.MaxY = -1;
+    if (cb1)
+        cb1(TARGET_ALL, -1, &mi, NULL, NULL, NULL, 0);
+}
+
+void DllMainPreview(int64_t pts, unsigned char *image1, int imageSize, int width, int height)
+{
+    (void)width;
+    (void)height;
+    Avi *a = vid_get();
+    if (!a)
+        return;
+    int i = pts_idx(a, pts);
+    uint8_t *f = malloc((size_t)a->w * a->h * 3);
+    if (f) {
+        avi_read(a, i, f);
+        remove_by_callback(idx_pts(a, i), f, a->w, a->h);
+        to_bmp(image1, imageSize, f, a->w, a->h);
+    }
+    free(f);
+    avi_put(a);
+}
+
+void DllMainCompRequest2(const char *fileName, int64_t startUtime, int64_t endUtime, int minX, int minY,
+                         int maxX, int maxY)
+{
+    pthread_mutex_lock(&mu);
+    unsigned cg = close_gen, og = out_gen;
+    pthread_mutex_unlock(&mu);
+    Avi *a = vid_get();
+    if (!a)
+        return;
+    int i0 = pts_idx(a, startUtime), i1 = pts_idx(a, endUtime), i = i0;
+    if (i1 < i0)
+        i1 = i0;
+    uint8_t *f = malloc((size_t)a->w * a->h * 3);
+    AviW *o = f ? aviw_open(fileName, a) : NULL;
+    if (o) {
+        for (; i <= i1 && live(cg, og); i++) {
+            avi_read(a, i, f);
+            remove_by_callback(idx_pts(a, i), f, a->w, a->h);
+            aviw_frame(o, f);
+        }
+        aviw_close(o);
+        if (i <= i1) { /* cancelled: no fragment */
+            char *path = fixpath(fileName);
+            unlink(path);
+            free(path);
+        } else if (cb3) {
+            int64_t sp = idx_pts(a, i0), ep = idx_pts(a, i1);
+            cb3(sp / 1000, ep / 1000, sp, ep, fileName, minX, minY, maxX, maxY);
+        }
+    }
+    free(f);
+    avi_put(a);
+}
+
+void DllFFmpegOutput(const char *inputVideo, const char *outputVideo)
+{
+    STMosaicInfo mi;
+    memset(&mi, 0, sizeof mi);
+    pthread_mutex_lock(&mu);
+    unsigned og = out_gen;
+    pthread_mutex_unlock(&mu);
+    Avi *a = avi_open(inputVideo);
+    if (a) {
+        int isz = bmp_size(a->w, a->h);
+        uint8_t *f = malloc((size_t)a->w * a->h * 3), *bmp = malloc(isz);
+        AviW *o = f && bmp ? aviw_open(outputVideo, a) : NULL;
+        for (int i = 0; o && i < a->n && live(~0u, og); i++) /* only DllOutputCloseRequest cancels */ {
+            int64_t p = idx_pts(a, i);
+            if (!frag_frame(p, a->w, a->h, f))
+                avi_read(a, i, f);
+            aviw_frame(o, f);
+            to_bmp(bmp, isz, f, a->w, a->h);
+            if (cb1)
+                cb1(TARGET_FINALOUTPUT, p, &mi, NULL, NULL, bmp, isz);
+        }
+        if (o)
+            aviw_close(o);
+        free(f);
+        free(bmp);
+        avi_put(a);
+    }
+    memset(&mi, 0, sizeof mi);
+    if (cb1)
+        cb1(TARGET_FINALOUTPUT, -1, &mi, NULL, NULL, NULL, 0);
+}
+
+void DllOutputCloseRequest(void)
+{
+    pthread_mutex_lock(&mu);
+    out_gen++;
+    pthread_mutex_unlock(&mu);
+}
+
+void DllGetFragInfo(int *numberOfFrag)
+{
+    pthread_mutex_lock(&mu);
+    if (numberOfFrag)
+        *numberOfFrag = nfrags;
+    pthread_mutex_unlock(&mu);
+}
+
+static int frag_find_locked(int64_t id)
+{
+    for (int i = 0; i < nfrags; i++)
+        if (frags[i].id == id)
+            return i;
+    return -1;
+}
+
+void DllFragOpen(const char *fileName, int64_t fragmentID, int64_t startPts, int64_t endPts, int minX,
+                 int minY, int maxX, int maxY)
+{
+    (void)minX;
+    (void)minY;
+    (void)maxX;
+    (void)maxY;
+    pthread_mutex_lock(&mu);
+    int have = frag_find_locked(fragmentID) >= 0;
+    pthread_mutex_unlock(&mu);
+    Avi *a = have ? NULL : avi_open(fileName);
+    if (!a)
+        return;
+    pthread_mutex_lock(&mu);
+    Frag *nf = frag_find_locked(fragmentID) < 0 ? realloc(frags, (nfrags + 1) * sizeof *frags) : NULL;
+    if (nf) {
+        frags = nf;
+        frags[nfrags++] = (Frag){fragmentID, startPts, endPts, a};
+        a = NULL;
+        gen++;
+    }
+    pthread_mutex_unlock(&mu);
+    avi_put(a);
+}
+
+void DllFragCloseRequest(int64_t fragmentID)
+{
+    Avi *a = NULL;
+    pthread_mutex_lock(&mu);
+    int i = frag_find_locked(fragmentID);
+    if (i >= 0) {
+        a = frags[i].a;
+        memmove(frags + i, frags + i + 1, (--nfrags - i) * sizeof *frags);
+        gen++;
+    }
+    pthread_mutex_unlock(&mu);
+    avi_put(a);
+}
+
+void DllFragCheckAlreadyOpened(int64_t fragmentID, int *isAlreadyOpened)
+{
+    pthread_mutex_lock(&mu);
+    if (isAlreadyOpened)
+        *isAlreadyOpened = frag_find_locked(fragmentID) >= 0;
+    pthread_mutex_unlock(&mu);
+}
