@@ -533,7 +533,7 @@ typedef struct { int found, s, y0, y1, area; int *minl, *maxl; } Det;
 /* Evaluate the grid (s, ox, oy): uniform blocks, "strong" ones (set off from both
  * neighbours along a row or a column), bridged and grouped; the largest group's
  * bounding box is filled with the uniform blocks reachable from it. */
-static void eval_grid(const uint8_t *img, int w, int h, int s, int ox, int oy, Det *d)
+static void eval_grid(const uint8_t *img, const uint16_t *run, int w, int h, int s, int ox, int oy, Det *d)
 {
     int nx = (w - ox) / s, ny = (h - oy) / s, nb = nx * ny;
     if (nx < 2 || ny < 2)
@@ -547,15 +547,18 @@ static void eval_grid(const uint8_t *img, int w, int h, int s, int ox, int oy, D
     for (int by = 0; by < ny; by++)
         for (int bx = 0; bx < nx; bx++) {
             int x0 = ox + bx * s, y0 = oy + by * s, ok = 1;
-            for (int y = y0; y < y0 + s && ok; y++)
-                for (int x = x0; x < x0 + s && ok; x++)
-                    ok = same(PX(x, y), PX(x0, y0));
+            for (int y = y0; y < y0 + s && ok; y++) /* quick: exactly one colour */
+                ok = run[(size_t)y * w + x0] >= s && !memcmp(PX(x0, y), PX(x0, y0), 3);
+            if (!ok) /* else: every pixel within the tolerance of the first */
+                for (int y = (ok = 1, y0); y < y0 + s && ok; y++)
+                    for (int x = x0; x < x0 + s && ok; x++)
+                        ok = same(PX(x, y), PX(x0, y0));
             u[by * nx + bx] = ok;
         }
     for (int by = 0; by < ny; by++) /* vertical block edges at x = ox + bx*s */
         for (int bx = 0; bx <= nx; bx++) {
             int x = ox + bx * s, sum = 0;
-            if (x <= 0 || x >= w)
+            if (x <= 0 || x >= w || !((bx > 0 && u[by * nx + bx - 1]) || (bx < nx && u[by * nx + bx])))
                 continue;
             for (int y = oy + by * s; y < oy + by * s + s; y++)
                 sum += pdiff(PX(x - 1, y), PX(x, y));
@@ -564,7 +567,7 @@ static void eval_grid(const uint8_t *img, int w, int h, int s, int ox, int oy, D
     for (int by = 0; by <= ny; by++) /* horizontal block edges at y = oy + by*s */
         for (int bx = 0; bx < nx; bx++) {
             int y = oy + by * s, sum = 0;
-            if (y <= 0 || y >= h)
+            if (y <= 0 || y >= h || !((by > 0 && u[(by - 1) * nx + bx]) || (by < ny && u[by * nx + bx])))
                 continue;
             for (int x = ox + bx * s; x < ox + bx * s + s; x++)
                 sum += pdiff(PX(x, y - 1), PX(x, y));
@@ -682,65 +685,87 @@ out:
     free(lab);
 }
 
-/* Find the block size from runs of equal pixels bounded by colour changes,
- * the grid offset from where such runs start, and evaluate the best sizes. */
+/* Find block sizes and grid offsets from runs of equal pixels bounded by colour
+ * changes: for each size s, runs whose length is a multiple of s vote for the
+ * residue (start mod s) they begin at; a mosaic piles its votes on one residue.
+ * The likeliest sizes and offsets are then evaluated on the picture. */
+static uint8_t divs[65][10]; /* divs[L]: the sizes 4..32 dividing L, 0-terminated */
+static pthread_once_t divs_once = PTHREAD_ONCE_INIT;
+static void init_divs(void)
+{
+    for (int L = 4; L <= 64; L++)
+        for (int s = 4, k = 0; s <= 32 && s <= L; s++)
+            if (L % s == 0)
+                divs[L][k++] = s;
+}
+
 static void detect(const uint8_t *img, int w, int h, Det *d)
 {
-    int cnt[65] = {0}, maxr = w * h / 4 + 2, nr[2] = {0, 0};
-    int *rs[2] = {malloc(maxr * sizeof(int)), malloc(maxr * sizeof(int))};
-    uint8_t *rl[2] = {malloc(maxr), malloc(maxr)};
+    int votes[2][33][32], score[33] = {0}, off[33][2][2];
+    uint16_t *run = malloc((size_t)w * h * sizeof *run); /* run[i]: pixels from i on in its row equal to it */
+    memset(votes, 0, sizeof votes);
+    pthread_once(&divs_once, init_divs);
     d->found = 0;
     d->area = 0;
-    if (!rs[0] || !rs[1] || !rl[0] || !rl[1])
-        goto out;
-    for (int dir = 0; dir < 2; dir++) { /* 0: along rows, 1: along columns */
-        int nl = dir ? w : h, ll = dir ? h : w;
-        size_t step = dir ? (size_t)w * 3 : 3;
-        for (int l = 0; l < nl; l++) {
-            const uint8_t *base = dir ? img + (size_t)l * 3 : img + (size_t)l * w * 3;
-            int r = 0;
-            for (int k = 1; k <= ll; k++)
-                if (k == ll || !same(base + k * step, base + r * step)) {
-                    int L = k - r;
-                    if (r > 0 && k < ll && L >= 4 && L <= 64 && nr[dir] < maxr) {
-                        cnt[L]++;
-                        rs[dir][nr[dir]] = r;
-                        rl[dir][nr[dir]++] = L;
-                    }
-                    r = k;
-                }
-        }
+    if (!run)
+        return;
+    for (int y = 0; y < h; y++)
+        for (int x = w - 1, i = y * w + x; x >= 0; x--, i--)
+            run[i] = x < w - 1 && !memcmp(img + (size_t)i * 3, img + (size_t)i * 3 + 3, 3) ? run[i + 1] + 1 : 1;
+    int *top = calloc(w, sizeof *top); /* where the run down each column began */
+    for (int y = 0; top && y <= h; y++) {
+        const uint8_t *row = img + (size_t)y * w * 3;
+        for (int r = 0, x = 1; y < h && x <= w; x++) /* runs along the row */
+            if (x == w || !same(row + x * 3, row + r * 3)) {
+                int L = x - r;
+                if (r > 0 && x < w && L >= 4 && L <= 64)
+                    for (const uint8_t *s = divs[L]; *s; s++)
+                        votes[0][*s][r % *s]++;
+                r = x;
+            }
+        for (int x = 0; y > 0 && x < w; x++) /* runs down the columns ending above this row */
+            if (y == h || !same(row + x * 3, img + ((size_t)top[x] * w + x) * 3)) {
+                int r = top[x], L = y - r;
+                if (r > 0 && y < h && L >= 4 && L <= 64)
+                    for (const uint8_t *s = divs[L]; *s; s++)
+                        votes[1][*s][r % *s]++;
+                top[x] = y;
+            }
     }
-    for (int tries = 0; tries < 4; tries++) {
+    free(top);
+    for (int s = 4; s <= 32; s++) {
+        int ex = 0, tot = 0;
+        for (int dir = 0; dir < 2; dir++) {
+            int *v = votes[dir][s], *o = off[s][dir], sum = 0;
+            o[0] = 0;
+            for (int r = 0; r < s; r++) {
+                sum += v[r];
+                o[0] = v[r] > v[o[0]] ? r : o[0];
+            }
+            o[1] = o[0] ? 0 : 1;
+            for (int r = 0; r < s; r++)
+                o[1] = r != o[0] && v[r] > v[o[1]] ? r : o[1];
+            if (v[o[1]] * 2 < v[o[0]]) /* a clear winner: no second guess */
+                o[1] = o[0];
+            ex += v[o[0]] - sum / s;
+            tot += v[o[0]];
+        }
+        score[s] = tot >= 8 ? ex * s : 0;
+    }
+    for (int tries = 0; tries < 3; tries++) {
         int s = 0;
         for (int c = 4; c <= 32; c++)
-            if (cnt[c] >= 8 && (!s || cnt[c] > cnt[s]))
+            if (score[c] > 0 && (!s || score[c] > score[s]))
                 s = c;
         if (!s)
             break;
-        cnt[s] = 0;
-        int off[2][2] = {{0, 0}, {0, 0}}; /* the two likeliest offsets across and down */
-        for (int dir = 0; dir < 2; dir++) {
-            int votes[32] = {0};
-            for (int i = 0; i < nr[dir]; i++)
-                if (rl[dir][i] % s == 0)
-                    votes[rs[dir][i] % s]++;
-            for (int o = 1; o < s; o++)
-                if (votes[o] > votes[off[dir][0]])
-                    off[dir][0] = o;
-            off[dir][1] = off[dir][0] ? 0 : 1;
-            for (int o = 0; o < s; o++)
-                if (o != off[dir][0] && votes[o] > votes[off[dir][1]])
-                    off[dir][1] = o;
-        }
+        score[s] = 0;
         for (int k = 0; k < 4; k++)
-            eval_grid(img, w, h, s, off[0][k & 1], off[1][k >> 1], d);
+            if ((k & 1) == 0 || off[s][0][1] != off[s][0][0])
+                if ((k >> 1) == 0 || off[s][1][1] != off[s][1][0])
+                    eval_grid(img, run, w, h, s, off[s][0][k & 1], off[s][1][k >> 1], d);
     }
-out:
-    for (int i = 0; i < 2; i++) {
-        free(rs[i]);
-        free(rl[i]);
-    }
+    free(run);
 }
 
 /* ---------- exports ---------- */
