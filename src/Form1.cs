@@ -788,8 +788,9 @@ namespace mosaiceditor
                 for (int i = DispData.Pts2IndexForMosaics(start); i <= DispData.Pts2IndexForMosaics(end); i++) {
                     if (Ps.Mosaics[i].State != MosaicState.POSITIVE) continue;
                     long pts = (long)(i * DispData.UsecPerFrame);
+                    long next = pts + (long)DispData.UsecPerFrame;
                     int x1 = for3 ? DispData.Pts2XposFor3(pts) : DispData.Pts2XposFor2(pts);
-                    int x2 = for3 ? DispData.Pts2XposFor3(pts + (long)DispData.UsecPerFrame) : x1 + 1;
+                    int x2 = for3 ? DispData.Pts2XposFor3(next) : DispData.Pts2XposFor2(next);
                     g.FillRectangle(Brushes.LightPink, x1, 0, Math.Max(1, x2 - x1), height);
                 }
                 DispData.SelectinfoDraw(g, height, for3);

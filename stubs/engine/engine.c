@@ -561,8 +561,8 @@ static void eval_grid(const uint8_t *img, const uint16_t *run, int w, int h, int
             if (x <= 0 || x >= w || !((bx > 0 && u[by * nx + bx - 1]) || (bx < nx && u[by * nx + bx])))
                 continue;
             for (int y = oy + by * s; y < oy + by * s + s; y++)
-                sum += pdiff(PX(x - 1, y), PX(x, y));
-            ve[by * (nx + 1) + bx] = sum > STEP * s;
+                sum += pdiff(PX(x - 1, y), PX(x, y)) > STEP;
+            ve[by * (nx + 1) + bx] = sum * 2 > s;
         }
     for (int by = 0; by <= ny; by++) /* horizontal block edges at y = oy + by*s */
         for (int bx = 0; bx < nx; bx++) {
@@ -570,8 +570,8 @@ static void eval_grid(const uint8_t *img, const uint16_t *run, int w, int h, int
             if (y <= 0 || y >= h || !((by > 0 && u[(by - 1) * nx + bx]) || (by < ny && u[by * nx + bx])))
                 continue;
             for (int x = ox + bx * s; x < ox + bx * s + s; x++)
-                sum += pdiff(PX(x, y - 1), PX(x, y));
-            he[by * nx + bx] = sum > STEP * s;
+                sum += pdiff(PX(x, y - 1), PX(x, y)) > STEP;
+            he[by * nx + bx] = sum * 2 > s;
         }
 #undef PX
     for (int by = 0; by < ny; by++)
@@ -745,7 +745,7 @@ static void detect(const uint8_t *img, int w, int h, Det *d)
             o[1] = o[0] ? 0 : 1;
             for (int r = 0; r < s; r++)
                 o[1] = r != o[0] && v[r] > v[o[1]] ? r : o[1];
-            if (v[o[1]] * 2 < v[o[0]]) /* a clear winner: no second guess */
+            if (v[o[1]] * 2 < v[o[0]] || v[o[1]] * s < 2 * sum) /* no strong second guess */
                 o[1] = o[0];
             ex += v[o[0]] - sum / s;
             tot += v[o[0]];
