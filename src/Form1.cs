@@ -357,8 +357,11 @@ namespace mosaiceditor
                     dialog2.SetPtsAndBitmap(pts, DispData.GetStrPts(pts), DispData.Duration, thumbnail);
                     break;
                 case MosaicTarget.FINALOUTPUT:
-                    dialog2.SetPtsAndBitmap(pts, DispData.GetStrPts(pts), DispData.Duration,
-                        pts == -1L ? null : makeThumbnail(image, imageSize));
+                    // 出力スレッドを待たせない。キャンセル (Dialog2 が OPEN_PAUSE に戻す) の後に届いた進捗は表示しない
+                    Bitmap frame = (pts == -1L) ? null : makeThumbnail(image, imageSize);
+                    BeginInvoke((MethodInvoker)delegate {
+                        if (appState == AppState.OPEN_COMPRESS) dialog2.SetPtsAndBitmap(pts, DispData.GetStrPts(pts), DispData.Duration, frame);
+                    });
                     break;
             }
         }

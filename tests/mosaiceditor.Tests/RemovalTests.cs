@@ -58,6 +58,18 @@ namespace mosaiceditor.Tests
                 Assert.Equal(vf.ID, Get<long>(form, "selectedID"));
                 Assert.Equal(700000, Position(form));
 
+                // the fragment is saved with the project and comes back with it
+                string project = form.Ps.ProjectFolder + @"\" + form.Ps.ProjectFile;
+                Handle(form, "toolStripButton_save_Click");
+                AnswerMessageBox(DialogResult.No);
+                Handle(form, "closeProjectToolStripMenuItem_Click");
+                Assert.Equal(0, tree.Nodes.Count);
+                Drop(form, project);
+                Pump(() => tree.Nodes.Count == 1);
+                Assert.Equal(vf.ID, form.Ps.Fragments.Single().ID);
+                Assert.Equal(MosaicState.POSITIVE, form.Ps.Mosaics[15].State);
+                row = tree.Nodes[0];
+
                 tree.PerformMarkupLinkClick(row.Cells[3]);
                 Assert.False(File.Exists(fragmentFile));
                 Assert.Empty(form.Ps.Fragments);
@@ -79,6 +91,12 @@ namespace mosaiceditor.Tests
                 byte[] shown = form.DispData.ImageData1.Skip(54).ToArray(), removed = form.DispData.ImageData2.Skip(54).ToArray();
                 Assert.True(Difference(shown, removed) > 10);
                 Assert.Equal(shown.Take(96 * 3 * 8), removed.Take(96 * 3 * 8));
+
+                // a larger mosaic size blurs more: the slider's value 1 is 10 pixels
+                Get<DevComponents.DotNetBar.Controls.Slider>(form, "sliderMosaicSize").Value = 3;
+                Assert.Equal("30", Get<Label>(form, "labelMosaicSize").Text);
+                Handle(form, "previewToolStripMenuItem_Click");
+                Assert.True(Difference(shown, form.DispData.ImageData2.Skip(54).ToArray()) > Difference(shown, removed));
             } finally {
                 Quit(form);
             }
@@ -103,6 +121,23 @@ namespace mosaiceditor.Tests
                 Assert.True(Difference(original[15], written[15]) > 10);
                 Assert.Equal(original[30], written[30]);
                 Assert.Equal(original[3], written[3]);
+
+            } finally {
+                Quit(form);
+            }
+        }
+
+        [Fact]
+        public void CancelStopsTheOutputAndGoesBackToPause()
+        {
+            Form1 form = NewProject(WriteAvi(Path.Combine(NewFolder(), "clip.avi"), 160, 120, 300, 10));
+            try {
+                string output = Path.Combine(NewFolder(), "out.avi");
+                Answer(f => f is Dialog2 && Get<ProgressBar>(f, "progressBar2").Value > 0, f => f.CancelButton.PerformClick());
+                Call(form, "outputVideo", output);
+                Assert.Equal(Form1.AppState.OPEN_PAUSE, form.appState);
+                Wait(1000);
+                Assert.InRange(ReadAviFrames(output).Count, 1, 300);
             } finally {
                 Quit(form);
             }
