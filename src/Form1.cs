@@ -600,50 +600,34 @@ namespace mosaiceditor
 
         private void newProjectToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (appState != AppState.CLOSE) {
-                DialogResult result = MessageBox.Show("現在編集中のプロジェクトを閉じますか ?", "新しいプロジェクト",
-                    MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
-                if (result == DialogResult.Yes) {
-                    closeProjectToolStripMenuItem_Click(sender, e);
-                }
-            }
-            if (appState != AppState.CLOSE) return;
-            openFileDialog1.InitialDirectory = (Settings.Default.RecentProjectNewPath == "")
-                ? Environment.GetFolderPath(Environment.SpecialFolder.Personal)
-                : Path.GetDirectoryName(Settings.Default.RecentProjectNewPath);
-            openFileDialog1.Filter = "AVI ファイル (*.avi)|*.avi";
-            openFileDialog1.FileName = "";
-            if (openFileDialog1.ShowDialog(this) == DialogResult.OK) {
-                dropFile(sender, openFileDialog1.FileName);
-            }
+            pickFile(sender, e, "新しいプロジェクト", Settings.Default.RecentProjectNewPath, "AVI ファイル (*.avi)|*.avi");
         }
 
         private void openProjectToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            pickFile(sender, e, "プロジェクトを開く", Settings.Default.RecentProjectOpenPath, "プロジェクトファイル (*.mosa;*.mos)|*.mosa;*.mos");
+        }
+
+        /// <summary>
+        /// 編集中なら閉じるかを尋ね、ファイルを選ばせて、ドロップされたときと同じ手順で開く
+        /// </summary>
+        private void pickFile(object sender, EventArgs e, string caption, string recentPath, string filter)
+        {
             if (appState != AppState.CLOSE) {
-                DialogResult result = MessageBox.Show("現在編集中のプロジェクトを閉じますか ?", "プロジェクトを開く",
+                DialogResult result = MessageBox.Show("現在編集中のプロジェクトを閉じますか ?", caption,
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                 if (result == DialogResult.Yes) {
                     closeProjectToolStripMenuItem_Click(sender, e);
                 }
             }
             if (appState != AppState.CLOSE) return;
-            openFileDialog1.InitialDirectory = (Settings.Default.RecentProjectOpenPath == "")
+            openFileDialog1.InitialDirectory = (recentPath == "")
                 ? Environment.GetFolderPath(Environment.SpecialFolder.Personal)
-                : Path.GetDirectoryName(Settings.Default.RecentProjectOpenPath);
-            openFileDialog1.Filter = "プロジェクトファイル (*.mosa;*.mos)|*.mosa;*.mos";
+                : Path.GetDirectoryName(recentPath);
+            openFileDialog1.Filter = filter;
             openFileDialog1.FileName = "";
-            if (openFileDialog1.ShowDialog(this) == DialogResult.OK) {
-                dropFile(sender, openFileDialog1.FileName);
-            }
-        }
-
-        /// <summary>
-        /// 選んだファイルをドロップされたときと同じ手順で開く
-        /// </summary>
-        private void dropFile(object sender, string fileName)
-        {
-            DataObject data = new DataObject(DataFormats.FileDrop, new string[] { fileName });
+            if (openFileDialog1.ShowDialog(this) != DialogResult.OK) return;
+            DataObject data = new DataObject(DataFormats.FileDrop, new string[] { openFileDialog1.FileName });
             Form1_DragDrop(sender, new DragEventArgs(data, 0, 0, 0, DragDropEffects.All, DragDropEffects.None));
         }
 
