@@ -250,7 +250,7 @@ namespace mosaiceditor
         /// </summary>
         const string ENGINE_FILE = "mosaicengine.dll";
         /// <summary>
-        /// 1フレームの編集で使う選択範囲の拡張・縮小の幅(pixel)
+        /// 選択範囲のモザイク領域を拡張・縮小する幅(pixel)
         /// </summary>
         const int DILATE_ERODE_PIXELS = 2;
 
