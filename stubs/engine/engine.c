@@ -3,7 +3,7 @@
  * It reads and writes uncompressed 24-bit AVI files itself, plays them on a
  * thread of its own, hands frames to the program as whole 24-bit BMP files,
  * finds block mosaics with a plain detector of its own and removes regions by
- * averaging. It exports what Form1 binds (see shared/ENGINE.md); all else is
+ * averaging. It exports what Form1 binds; all else is
  * static. pts are microseconds; frame i has pts round(i * usecPerFrame).
  * Build: gcc -shared -fPIC -O2 -o mosaicengine.dll engine.c -lpthread -lm
  * (the .dll name is the one Form1 loads; the file is an ELF shared object). */
