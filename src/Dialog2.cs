@@ -57,7 +57,7 @@ namespace mosaiceditor
             // A blank 80x60 image matches pictureBox1's size and fills the frame until the first
             // thumbnail arrives.
             pictureBox1.Image = new Bitmap (80, 60);
-            Graphics.FromImage(pictureBox1.Image).FillRectangle(SystemBrushes.Control, 0, 0, pictureBox1.Width, pictureBox1.Height);
+            using (Graphics g = Graphics.FromImage(pictureBox1.Image)) g.FillRectangle(SystemBrushes.Control, 0, 0, pictureBox1.Width, pictureBox1.Height);
             timeOfGet = -1L;
             ptsForOutput = -1L;
             ptsForOutput_prev = -1L;

@@ -303,6 +303,8 @@ namespace mosaiceditor
         public string FileName { get; private set; }
         // flvファイルを特定するID（一意になるように工夫されている）
         public Int64 ID { get; private set; }
+        // 最後に作ったID
+        private static Int64 lastID;
         // 表示中のpts2
         public Int64 Pts2 { get; private set; }
         // adobeプレイヤー描画時モザイク領域の左上位置
@@ -341,8 +343,9 @@ namespace mosaiceditor
             EndPts = endPts;
             var fileOnly = Path.GetFileName (fileName);
             FileName = String.Copy (fileOnly);
-            // The ID is the creation time in ticks of 100 ns.
-            ID = DateTime.Now.Ticks;
+            // The ID is the creation time in ticks of 100 ns, or one past the last ID when the
+            // clock has not moved on since it.
+            ID = lastID = Math.Max(DateTime.Now.Ticks, lastID + 1);
             Pts2 = pts2;
             this.minX = minX; this.minY = minY; 
             this.maxX = maxX; this.maxY = maxY;
@@ -375,7 +378,7 @@ namespace mosaiceditor
             StartTimeStr = ts.ToString(@"hh\:mm\:ss");
 
             ts = new TimeSpan (0, 0, 0, 0, (int)((endPts - startPts) / 1000));
-            DurationStr = ts.ToString(@"ss") + "[sec]";
+            DurationStr = ((int)ts.TotalSeconds).ToString("00") + "[sec]";
             // FileInfo takes the full path, while only the bare name is stored. Length throws if
             // the file does not exist yet, so the fragment file must be written before this
             // constructor runs.

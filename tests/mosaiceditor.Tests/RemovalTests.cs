@@ -50,6 +50,10 @@ namespace mosaiceditor.Tests
                 Assert.Equal(2200000, vf.EndPts);
                 Assert.True(File.Exists(fragmentFile));
                 Assert.Equal(16, ReadAviFrames(fragmentFile).Count);
+                Assert.Equal("01[sec]", vf.DurationStr);
+                // a fragment of 90 s shows all its seconds, not the 30 past the minute
+                var longFragment = new VideoFragment(0, 0, 0, 90000000, fragmentFile, 0, new System.Collections.Generic.List<VideoFragment>(), 0, 0, 0, 0, EditType.COMP_REMOVE);
+                Assert.Equal("90[sec]", longFragment.DurationStr);
 
                 var tree = Get<AdvTree>(form, "advTree1");
                 Node row = tree.Nodes[0];
