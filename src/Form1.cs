@@ -492,11 +492,11 @@ namespace mosaiceditor
         {
             try {
                 BinaryFormatter bf = new BinaryFormatter();
-                bf.Binder = new ProjecSettingsBinder();
+                bf.Binder = new ProjectSettingsBinder();
                 using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read)) {
                     Ps = new ProjectSettings((ProjectSettingsVer01_Serial)bf.Deserialize(fs));
                 }
-                bf.Binder = new ProjecSettings2Binder();
+                bf.Binder = new ProjectSettings2Binder();
                 using (FileStream fs = new FileStream(Ps.ProjectFolder + @"\" + Ps.ThumbnailFile, FileMode.Open, FileAccess.Read)) {
                     Ps2 = new ProjectThumbnails((ProjectThumbnails_Serial)bf.Deserialize(fs));
                 }
@@ -731,7 +731,7 @@ namespace mosaiceditor
         private void openCloseFragments(long pts)
         {
             foreach (VideoFragment vf in Ps.Fragments) {
-                if (!vf.opened && vf.ShouldBeOpend(pts)) {
+                if (!vf.opened && vf.ShouldBeOpened(pts)) {
                     openFragment(vf);
                 } else if (vf.opened && vf.ShouldBeClosed(pts)) {
                     DllFragCloseRequest(vf.ID);

@@ -417,7 +417,7 @@ namespace mosaiceditor
         /// <summary>
         /// ビューワーにappendすべきか(onFragmentLeaveイベント絡み)
         /// </summary>
-        public bool ShouldBeOpend(long pts)
+        public bool ShouldBeOpened(long pts)
         {
             // The window runs 30,000,000 usec (30 s) on each side, with both ends included.
             // ShouldBeClosed is its exact complement, so a fragment is always in exactly one of
@@ -444,7 +444,7 @@ namespace mosaiceditor
         /// <summary>
         /// ビューワーにappendすべきか
         /// </summary>
-        public bool ShouldBeOpend2(long pts)
+        public bool ShouldBeOpened2(long pts)
         {
             return true;
         }
@@ -659,7 +659,7 @@ namespace mosaiceditor
     /// rename applies only when the stored assembly full name equals the running one exactly,
     /// version included.
     /// </summary>
-    sealed class ProjecSettings2Binder : SerializationBinder
+    sealed class ProjectSettings2Binder : SerializationBinder
     {
         public override Type BindToType(string assemblyName, string typeName)
         {
@@ -706,9 +706,9 @@ namespace mosaiceditor
 #region プロジェクトファイルバージョン0.1->0.2治療
     /// <summary>
     /// Old files name ProjectSettings_Serial, which is read as ProjectSettingsVer01_Serial. The
-    /// same exact assembly match and type allow-list as in ProjecSettings2Binder apply here.
+    /// same exact assembly match and type allow-list as in ProjectSettings2Binder apply here.
     /// </summary>
-    sealed class ProjecSettingsBinder : SerializationBinder
+    sealed class ProjectSettingsBinder : SerializationBinder
     {
         public override Type BindToType(string assemblyName, string typeName)
         {
