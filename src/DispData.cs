@@ -160,7 +160,7 @@ namespace mosaiceditor
             {
                 // Pts2 + Pts3 is the current playback time. It is rounded to the nearest frame,
                 // e.g. 100,000 µs at 33,333.3 µs per frame gives index 3.
-                int p = (int)Math.Round((double)((Pts2 + Pts3) / UsecPerFrame));
+                int p = (int)Math.Round((Pts2 + Pts3) / UsecPerFrame);
 
                 if (p < 0)
                     p = 0;
@@ -182,7 +182,7 @@ namespace mosaiceditor
         public int Pts2IndexForMosaics(long pts)
         {
             // Same rounding and clamping as IndexForMosaics, but for any given time.
-            int p = (int)Math.Round((double)(pts / UsecPerFrame));
+            int p = (int)Math.Round(pts / UsecPerFrame);
 
             if (p < 0)
                 p = 0;
@@ -335,9 +335,8 @@ namespace mosaiceditor
             // Microseconds per pixel across the whole video, e.g. 60,000,000 µs over 600 px gives
             // 100,000. A zero width throws, because this is an integer division.
             this.utimePerPixel2 = vi.Duration / picbox2DWidth;
-            // picbox3 always spans 28 s, the same value as picbox3Span; change both together.
-            // Example: 560 px gives 50,000 µs per pixel.
-            this.utimePerPixel3 = 28 * 1000000.0 / picbox3DWidth;
+            // picbox3 always spans picbox3Span (28 s). Example: 560 px gives 50,000 µs per pixel.
+            this.utimePerPixel3 = picbox3Span * 1000000.0 / picbox3DWidth;
             // Frame duration from the time base, e.g. 1/30 gives 33,333.3 µs.
             this.UsecPerFrame = 1000000.0 * vi.TimeBaseNum / vi.TimeBaseDen;
 
@@ -386,8 +385,6 @@ namespace mosaiceditor
             int px = -1;
             
             int px_next = -1;
-            System.Drawing.Point[] ps;
-            System.Drawing.Point[] ps_;
 
             if (PtsLeft != long.MaxValue)
             {
@@ -408,12 +405,10 @@ namespace mosaiceditor
                 g.FillRectangle(System.Drawing.Brushes.DodgerBlue, px - 1, 0, 3, picbox3DHeight);
                 // A left-pointing triangle centred 8 px below the middle. At height 40 the tip is
                 // at y 27 and the base spans y 21 to 32.
-                System.Drawing.Point[] point1 = {new System.Drawing.Point(px - 5, (picbox3DHeight / 2) - 1 +8),
+                System.Drawing.Point[] leftTriangle = {new System.Drawing.Point(px - 5, (picbox3DHeight / 2) - 1 +8),
 					new System.Drawing.Point(px , (picbox3DHeight / 2) - 5 - 2+8),
 					new System.Drawing.Point(px , (picbox3DHeight / 2) + 5 - 1+8)};
-                ps = point1;
-
-                g.FillPolygon(System.Drawing.Brushes.DodgerBlue, ps);
+                g.FillPolygon(System.Drawing.Brushes.DodgerBlue, leftTriangle);
             }
             if (PtsRight != long.MinValue)
             {
@@ -433,12 +428,10 @@ namespace mosaiceditor
                 g.FillRectangle(System.Drawing.Brushes.DodgerBlue, px_next - 1, 0, 3, picbox3DHeight);
 
                 // Mirror of the left marker: the tip points right, 6 px from the bar.
-                System.Drawing.Point[] point1_ = {new System.Drawing.Point(px_next + 5 + 1, (picbox3DHeight / 2) - 1+8),
+                System.Drawing.Point[] rightTriangle = {new System.Drawing.Point(px_next + 5 + 1, (picbox3DHeight / 2) - 1+8),
 					new System.Drawing.Point(px_next , (picbox3DHeight / 2) - 5 - 2+8),
 					new System.Drawing.Point(px_next , (picbox3DHeight / 2) + 5 - 1+8)};
-                ps_ = point1_;
-
-                g.FillPolygon(System.Drawing.Brushes.DodgerBlue, ps_);
+                g.FillPolygon(System.Drawing.Brushes.DodgerBlue, rightTriangle);
             }
         }
 
