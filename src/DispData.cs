@@ -367,10 +367,10 @@ namespace mosaiceditor
         }
 
         /// <summary>
-        /// SelectinfoDefeat
+        /// SelectinfoDiscard
         /// 選択状態の破棄
         /// </summary>
-        public void SelectinfoDefeat()
+        public void SelectinfoDiscard()
         {
             PtsLeft = long.MaxValue;
             PtsRight = long.MinValue;

@@ -209,7 +209,7 @@ namespace mosaiceditor
         private SeekMode seekMode;
         private PtsMode ptsMode;
         private MosaicOperator mosaicOperator;
-        private BoxWindow boxWindows;
+        private BoxWindow boxWindow;
         private long amari;
         private long selectedID;
 
@@ -264,7 +264,7 @@ namespace mosaiceditor
             dialog1 = new Dialog1();
             dialog2 = new Dialog2();
             dialogSmoothProgress = new DialogSmoothProgress();
-            boxWindows = new BoxWindow();
+            boxWindow = new BoxWindow();
             mosaicOperator = new MosaicOperator();
             comparer = new VideoFragmentComparer();
             Ps = new ProjectSettings();
@@ -801,7 +801,7 @@ namespace mosaiceditor
             if (m.State == MosaicState.POSITIVE && m.Points.Length > 1) {
                 e.Graphics.DrawPolygon(Pens.Lime, m.Points);
             }
-            if (overwriteMode || deleteMode) boxWindows.Draw(e.Graphics);
+            if (overwriteMode || deleteMode) boxWindow.Draw(e.Graphics);
         }
 
         private void pictureBox2_Paint(object sender, PaintEventArgs e)
@@ -1173,9 +1173,9 @@ namespace mosaiceditor
         {
             if (!(overwriteMode || deleteMode) || appState != AppState.OPEN_PAUSE) return;
             Size size = pictureBox1.ClientSize;
-            boxWindows.Init(new Point(e.X * DispData.Width / size.Width, e.Y * DispData.Height / size.Height));
+            boxWindow.Init(new Point(e.X * DispData.Width / size.Width, e.Y * DispData.Height / size.Height));
             int minX, maxX, minY, maxY;
-            if (e.Button == MouseButtons.Left && boxWindows.GetRegion(out minX, out maxX, out minY, out maxY)) {
+            if (e.Button == MouseButtons.Left && boxWindow.GetRegion(out minX, out maxX, out minY, out maxY)) {
                 int i = DispData.IndexForMosaics;
                 Mosaic m = new Mosaic(Ps.Mosaics[i]);
                 if (overwriteMode) {
