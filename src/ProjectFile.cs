@@ -353,22 +353,20 @@ namespace mosaiceditor
             drawPos = -1;   //この時点では描画位置はいまだ未定。
 
             // 描画位置を決める
-            long startt = StartTime;
-            long endt = EndTime;
-            for (int mode = 0; mode < 3; mode++) {
-                bool overlap = true;
+            for (int lane = 0; lane < 3; lane++) {
+                bool laneIsFree = true;
 
                 for (int i = 0; i < vlist.Count; i++) {
-                    if (vlist [i].drawPos != mode) continue;
+                    if (vlist [i].drawPos != lane) continue;
                     long t1 = vlist [i].StartTime;
                     long t2 = vlist [i].EndTime;
                     // 下は交差判定、等号の有無要注意
-                    if (t2 >= startt && t1 <= endt) {
-                        overlap = false;
+                    if (t2 >= StartTime && t1 <= EndTime) {
+                        laneIsFree = false;
                     }
                 }
-                if (overlap) {
-                    drawPos = mode;
+                if (laneIsFree) {
+                    drawPos = lane;
                     break;
                 }
             }
