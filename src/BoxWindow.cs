@@ -24,10 +24,10 @@ namespace mosaiceditor
 
         public void Draw(Graphics g)
         {
-            using (Pen pen = new Pen(Color.Red, 3))
             // Integer halving shifts odd sizes. With Size 33 at X 100, the left edge is 84 and the
             // width is 33.
-            g.DrawRectangle(pen, new Rectangle(point.X - Size / 2, point.Y - Size / 2, Size, Size));
+            using (Pen pen = new Pen(Color.Red, 3))
+                g.DrawRectangle(pen, new Rectangle(point.X - Size / 2, point.Y - Size / 2, Size, Size));
         }
 
         /// <summary>

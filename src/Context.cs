@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using mosaiceditor;
 using System.Windows.Forms;
 
 namespace mosaiceditor

@@ -12,7 +12,6 @@ namespace mosaiceditor
     /// </summary>
     public partial class Dialog2 : Form
     {
-        // Fields
         private long timeOfGet;
         private long duration;
 
